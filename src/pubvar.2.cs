@@ -65,6 +65,32 @@ void copyDict2Dict(int s, int d){
 }
 
  /// <summary>
+ /// Reads the word table dic{x}.txt into mydic2 from index 1, a row a word with its fields
+ /// tab-separated in the order of dicwords, then copies the words up to myGrade into mydic; myint
+ /// becomes the number copied plus one.
+ /// </summary>
+ public void initMydic(int x){
+	string[] rows = System.IO.File.ReadAllLines(pathForDocumentsFile("dic" + x + ".txt"));
+	int d = 1;
+	for (int s = 1; s <= rows.Length; ++s){
+		string[] f = rows[s-1].Split('\t');
+		mydic2.wid[s] = int.Parse(f[0]);
+		mydic2.rankx[s] = int.Parse(f[1]);
+		mydic2.ranky[s] = int.Parse(f[2]);
+		mydic2.engword[s] = f[3];
+		mydic2.chnword[s] = f[4];
+		mydic2.fn[s] = f[5];
+		mydic2.avoiditems[s] = f[6];
+		mydic2.preferitems[s] = f[7];
+		if (mydic2.rankx[s] <= myGrade){
+			copyDict2Dict(s, d);
+			++d;
+		}
+	}
+	myint = d;
+ }
+
+ /// <summary>
  /// Picks a font size that shrinks in steps as the text gets longer. For example, 50 characters
  /// give 28 and 200 give 16. A null string gets the largest size, 32.
  /// </summary>

@@ -286,7 +286,7 @@ public partial class pubvar : MonoBehaviour {
 	
 	
 	
-	public static string serverBaseAddr="http://www.fabrikam-tw.example";
+	public static string serverBaseAddr=Environment.GetEnvironmentVariable("SERVER_BASE_ADDR") ?? "http://www.fabrikam-tw.example";
 	public static string serverBaseAddrSC="http://www.fabrikam-cn.example/fabrikam2";
 	public static string HelpBaseAddr="http://www2.fabrikam-world.example/directions/VQC_directions2-cht.php";
 	public static string HelpBaseAddrSC="http://www2.fabrikam-world.example/directions/VQC_directions2-chs.php";
@@ -376,7 +376,7 @@ public partial class pubvar : MonoBehaviour {
                 do {
                     j=UnityEngine.Random.Range(1,myint-1);
                     if (pk==true && mydic.avoiditems[j]!=string.Empty) {
-                        mydic.xused[j]=true;
+                        mydic.xtxused[j]=testnum;
                     }
                     if (mydic.engword[j].Length < 3 || mydic.engword[j] == mydic.engword[j].ToUpper())
                     { //必須>=3個字母才出來考試
