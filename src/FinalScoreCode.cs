@@ -127,11 +127,12 @@ public class FinalScoreCode : MonoBehaviour {
 		//Button and effects.
 		guiStyle2 = GUI.skin.button;
 		guiStyle2.fontSize = 32;
-		// The retry button appears only after a failed send; myMsg2 is cleared first so a new
-		// status message replaces the old one.
+		// The retry button appears only after a failed send and hides while the new send is pending;
+		// myMsg2 is cleared first so a new status message replaces the old one.
 		if(!sendStatus && GUI.Button(new Rect(412, 625, 200, 50),pubvar.StrTable[159],guiStyle2))	//傳送失敗
 		{
 			myMsg2 = String.Empty;
+			sendStatus = true;
 			StartCoroutine(SaveScoreToDB());	//再傳送一次
 		}
 		// In mode 2 with all five later sections passed, a successful send replaces the review and

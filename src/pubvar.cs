@@ -286,8 +286,8 @@ public partial class pubvar : MonoBehaviour {
 	
 	
 	
-	public static string serverBaseAddr=Environment.GetEnvironmentVariable("SERVER_BASE_ADDR") ?? "http://www.fabrikam-tw.example";
-	public static string serverBaseAddrSC="http://www.fabrikam-cn.example/fabrikam2";
+	public static string serverBaseAddr=Environment.GetEnvironmentVariable("SERVER_BASE_ADDR") ?? "https://www.fabrikam-tw.example";
+	public static string serverBaseAddrSC="https://www.fabrikam-cn.example/fabrikam2";
 	public static string HelpBaseAddr="http://www2.fabrikam-world.example/directions/VQC_directions2-cht.php";
 	public static string HelpBaseAddrSC="http://www2.fabrikam-world.example/directions/VQC_directions2-chs.php";
 	public static string serverAddr=serverBaseAddr+"/VQScore010";
@@ -575,6 +575,7 @@ public partial class pubvar : MonoBehaviour {
 			WantToLogut=false;
 			myMsg=StrTable[88];
 		}
+		www3.Dispose();
 
 	  //save certData	
 		if (yusedQtyFlag==0) {
@@ -586,6 +587,7 @@ public partial class pubvar : MonoBehaviour {
 		    if (www4.error!=null) {
 				myMsg=StrTable[88];
 			}
+		    www4.Dispose();
 		    yusedQtyFlag=1;
 		}
 	}

@@ -30,7 +30,7 @@ for (int i=0; i <=6; ++i){
 xxx.InitMyPick();
 
   
-  mytstopts = "x111111" ;
+  mytstopts = PlayerPrefs.GetString("tstopts");
   // determineOpts reads indices 1 to 6, so a shorter string is replaced by the default.
   if (mytstopts.Length < 6) { mytstopts = "x111111" ; }
   determineOpts ();

@@ -36,6 +36,7 @@ public class ScreenTests {
 		pubvar.PKAuth = null;
 		pubvar.RanktoggleTxt[1] = pubvar.RanktoggleTxt[2] = true; pubvar.RanktoggleTxt[3] = false;
 		pubvar.myint = 1;
+		Engine.Prefs.Remove("tstopts");
 		Setup.Open("selecttestScene");
 		Setup.Click(pubvar.testTitles[1]);
 		Setup.Click("OK");
@@ -50,6 +51,8 @@ public class ScreenTests {
 		Setup.Click(pubvar.StrTable[33]);
 		Assert.Equal("x001000", Engine.Prefs["tstopts"]);
 		Assert.Equal("CopyrightScene", Engine.SceneName);
+		Setup.Open("selecttestScene");
+		Assert.Contains("[2] [ ] " + pubvar.testTitles[2] + "\n[3] [x] " + pubvar.testTitles[3] + "\n", Engine.ScreenText);
 	}
 
 	[Fact]

@@ -148,6 +148,10 @@ namespace UnityEngine {
 
 	public static class PlayerPrefs {
 		public static void SetString(string key, string value) { Engine.Prefs[key] = value; }
+		public static string GetString(string key) {
+			string value;
+			return Engine.Prefs.TryGetValue(key, out value) ? value : string.Empty;
+		}
 	}
 
 	public class WWWForm {
@@ -157,7 +161,7 @@ namespace UnityEngine {
 	}
 
 	// Posts the form url-encoded and waits for the reply.
-	public class WWW {
+	public class WWW : IDisposable {
 		public string error { get; private set; }
 		public string text { get; private set; }
 		public WWW(string url, WWWForm form) {
@@ -174,6 +178,8 @@ namespace UnityEngine {
 				error = e.Message;
 			}
 		}
+		// The reply is read whole in the constructor, so nothing is left to free.
+		public void Dispose() {}
 	}
 
 	// ==== The engine side: the Unity player's own part, not Unity's API. ====
