@@ -71,10 +71,10 @@ namespace UnityEngine {
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 	}
 
+	// Nothing is drawn here, so a texture keeps no pixels.
 	public class Texture2D {
-		Color[] pixels;
-		public Texture2D(int width, int height) { pixels = new Color[width * height]; }
-		public void SetPixels(Color[] colors) { pixels = colors; }
+		public Texture2D(int width, int height) {}
+		public void SetPixels(Color[] colors) {}
 		public void Apply() {}
 	}
 
