@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// for sections whose toggleTxt flag is set.
 /// </summary>
 public class AnaSelCode : MonoBehaviour {
-	private pubvar xxx = new pubvar();
+	private pubvar shared = new pubvar();
 	/// <summary>
 	/// Seven slots so sections can be indexed 1 to 6 directly; slot 0 is never filled or read.
 	/// </summary>
@@ -24,7 +24,7 @@ public class AnaSelCode : MonoBehaviour {
 	
 	void Start() {
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		shared.AdjScale();
 		
 		// anaSelectItem starts at 0 and is set to the pressed section number even when that
 		// section is disabled and no scene loads.
@@ -166,7 +166,7 @@ public class AnaSelCode : MonoBehaviour {
 		// The yes/no dialog is drawn again on every OnGUI pass while MyYNdiag stays true.
 		if(pubvar.MyYNdiag) {
 			pubvar.myMsg = pubvar.StrTable[168];
-			xxx.myDrawYNWin();
+			shared.myDrawYNWin();
 		}
 		
 		// MyYesBtn is cleared before loading the scene so the yes answer is acted on only once.

@@ -5,7 +5,7 @@ using UnityEngine;
 /// be ticked first.
 /// </summary>
 public class Confirm : MonoBehaviour {
-	private pubvar xxx = new pubvar();
+	private pubvar shared = new pubvar();
 	
 	public GUISkin testGUIskin;
 	public Texture2D specIcon;
@@ -17,7 +17,7 @@ public class Confirm : MonoBehaviour {
 		
 	void Start() {
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		shared.AdjScale();
 		// Every time the scene starts, the box begins unticked, so each visit needs a fresh
 		// confirmation.
 		mychkbox = false;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// otherwise.
 /// </summary>
 public class CopyrightScene : MonoBehaviour {
-	private pubvar xxx = new pubvar();
+	private pubvar shared = new pubvar();
 	private string myMsg3;
 	
 	public Texture2D gladTexture;	// Logo
@@ -20,7 +20,7 @@ public class CopyrightScene : MonoBehaviour {
 	private GUIStyle guiStyle2 = new GUIStyle();
 	
 	void Start() {
-		xxx.AdjScale();
+		shared.AdjScale();
 		myMsg3 = String.Empty;
 		pubvar.myMsg = pubvar.myTitle + pubvar.StrTable[57] + "\n" + pubvar.myTitle2;
 		pubvar.myMsg += "\nhttp://www.northwind-assess.example\nNWA WeChat ID:NWA-Service";
@@ -90,7 +90,7 @@ public class CopyrightScene : MonoBehaviour {
 					pubvar.numOnLine -= 1;
 				// StartCoroutine runs the coroutine up to its first yield before returning, so the
 				// WantToLogut check below sees whatever was set before that first yield.
-				StartCoroutine(xxx.LoginOnline(pubvar.numOnLine.ToString()));
+				StartCoroutine(shared.LoginOnline(pubvar.numOnLine.ToString()));
 				if(!pubvar.WantToLogut) {
 					pubvar.myMsg = pubvar.StrTable[138];
 				} else {

@@ -8,7 +8,7 @@ using UnityEngine;
 /// uploads the score with a manual retry when the upload fails.
 /// </summary>
 public class FinalScoreCode : MonoBehaviour {
-	private pubvar xxx = new pubvar();
+	private pubvar shared = new pubvar();
 	private HHFtimer myTimer = new HHFtimer();
 	/// <summary>
 	/// Starts true so the retry button stays hidden until an upload actually fails.
@@ -27,7 +27,7 @@ public class FinalScoreCode : MonoBehaviour {
 	public string stringOfKeyin;
 
 	void Start() {
-		xxx.AdjScale();
+		shared.AdjScale();
 		sendStatus = true;
 	}
 
@@ -203,8 +203,8 @@ public class FinalScoreCode : MonoBehaviour {
 						// myServerTime is read at offsets 0, 3 and 6, so it must be at least 8
 						// characters long, e.g. "09:05:30" becomes 090530.
 						string xpath = zyz + pubvar.myServerDate + pubvar.myUserName + pubvar.myServerTime.Substring(0,2) + pubvar.myServerTime.Substring(3,2) + pubvar.myServerTime.Substring(6,2) + ".PNG";
-						Application.CaptureScreenshot(xxx.pathForDocumentsFile(xpath));
-						myMsg2 += pubvar.StrTable[68] + xxx.pathForDocumentsFile(String.Empty);
+						Application.CaptureScreenshot(shared.pathForDocumentsFile(xpath));
+						myMsg2 += pubvar.StrTable[68] + shared.pathForDocumentsFile(String.Empty);
 					}
 					if(pubvar.xmode!=2)
 						myMsg2 += pubvar.StrTable[170];	//返回後請按「傳送成績」
@@ -217,8 +217,8 @@ public class FinalScoreCode : MonoBehaviour {
 				if(pubvar.xmode == 2) {
 					string zyz = pubvar.myTitle.Replace("\n"," ");
 					string xpath = zyz + pubvar.myServerDate + pubvar.myUserName + pubvar.myServerTime.Substring(0,2) + pubvar.myServerTime.Substring(3,2) + pubvar.myServerTime.Substring(6,2) + ".PNG";
-					Application.CaptureScreenshot(xxx.pathForDocumentsFile(xpath));
-					myMsg2 += pubvar.StrTable[68] + xxx.pathForDocumentsFile(String.Empty);
+					Application.CaptureScreenshot(shared.pathForDocumentsFile(xpath));
+					myMsg2 += pubvar.StrTable[68] + shared.pathForDocumentsFile(String.Empty);
 				}
 				if(pubvar.xmode!=2)
 					myMsg2 += pubvar.StrTable[170];	//返回後請按「傳送成績」

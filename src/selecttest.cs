@@ -7,7 +7,7 @@ public class selecttest: MonoBehaviour {
 /// </summary>
 string mytstopts = "x111111" ;
 
-pubvar xxx = new pubvar();
+pubvar shared = new pubvar();
 GUIStyle guiStyle = new GUIStyle() ;
 GUIStyle guiSty2 = new GUIStyle() ;
 GUIStyle guiSty3 = new GUIStyle();
@@ -19,15 +19,15 @@ public Texture2D p2Texture;
 
 void Start () {
  pubvar.myScreenW = Screen.width;
- xxx.AdjScale();
- StartCoroutine(xxx.LoginOnline(pubvar.numOnLine.ToString()));
+ shared.AdjScale();
+ StartCoroutine(shared.LoginOnline(pubvar.numOnLine.ToString()));
 
 
 // Clears rows 0 to 2 of oxs for test indices 0 to 6 before a new round.
 for (int i=0; i <=6; ++i){
 	pubvar.oxs[0,i] = 0; pubvar.oxs[1,i] = 0; pubvar.oxs[2,i] = 0;
 }
-xxx.InitMyPick();
+shared.InitMyPick();
 
   
   mytstopts = PlayerPrefs.GetString("tstopts");
@@ -86,18 +86,18 @@ void OnGUI (){
     pubvar.RanktoggleTxt[2] = GUI.Toggle(new Rect(60,  (270), 40, 40), pubvar.RanktoggleTxt[2],pubvar.RanktestTitles[2],testGUIskin.customStyles[0]);
     pubvar.RanktoggleTxt[3] = GUI.Toggle(new Rect(60,  (330), 40, 40), pubvar.RanktoggleTxt[3],pubvar.RanktestTitles[3],testGUIskin.customStyles[0]);
     // Runs every frame, so checking a higher level also checks all lower ones right away.
-    xxx.RankSelection(3);
+    shared.RankSelection(3);
     
     
     if (GUI.Button(new Rect(208,625, 200, 50), pubvar.StrTable[32], guiSty3)) {
       // The dictionary is loaded before the scene changes.
-      xxx.initMydic(2);
+      shared.initMydic(2);
       JumpForward1();
     }
   }
     else
   if (GUI.Button(new Rect(pubvar.myScreenW/4,  170,  pubvar.myScreenW/2, 50), pubvar.testTitles[0]+pubvar.StrTable[152], guiSty3)) {
-      xxx.initMydic(2);
+      shared.initMydic(2);
       Application.LoadLevel("PKScene" );
   }
   
