@@ -199,10 +199,10 @@ public class FinalScoreCode : MonoBehaviour {
 				if(tmp[0] == '-') {
 					sendStatus = false;
 					if(pubvar.xmode == 2) {
-						string zyz = pubvar.myTitle.Replace("\n"," ");
+						string title = pubvar.myTitle.Replace("\n"," ");
 						// myServerTime is read at offsets 0, 3 and 6, so it must be at least 8
 						// characters long, e.g. "09:05:30" becomes 090530.
-						string xpath = zyz + pubvar.myServerDate + pubvar.myUserName + pubvar.myServerTime.Substring(0,2) + pubvar.myServerTime.Substring(3,2) + pubvar.myServerTime.Substring(6,2) + ".PNG";
+						string xpath = title + pubvar.myServerDate + pubvar.myUserName + pubvar.myServerTime.Substring(0,2) + pubvar.myServerTime.Substring(3,2) + pubvar.myServerTime.Substring(6,2) + ".PNG";
 						Application.CaptureScreenshot(shared.pathForDocumentsFile(xpath));
 						myMsg2 += pubvar.StrTable[68] + shared.pathForDocumentsFile(String.Empty);
 					}
@@ -215,8 +215,8 @@ public class FinalScoreCode : MonoBehaviour {
 			} else {
 				sendStatus = false;
 				if(pubvar.xmode == 2) {
-					string zyz = pubvar.myTitle.Replace("\n"," ");
-					string xpath = zyz + pubvar.myServerDate + pubvar.myUserName + pubvar.myServerTime.Substring(0,2) + pubvar.myServerTime.Substring(3,2) + pubvar.myServerTime.Substring(6,2) + ".PNG";
+					string title = pubvar.myTitle.Replace("\n"," ");
+					string xpath = title + pubvar.myServerDate + pubvar.myUserName + pubvar.myServerTime.Substring(0,2) + pubvar.myServerTime.Substring(3,2) + pubvar.myServerTime.Substring(6,2) + ".PNG";
 					Application.CaptureScreenshot(shared.pathForDocumentsFile(xpath));
 					myMsg2 += pubvar.StrTable[68] + shared.pathForDocumentsFile(String.Empty);
 				}
@@ -231,7 +231,7 @@ public class FinalScoreCode : MonoBehaviour {
 	/// network error and to -1 for a reply of 4 characters or fewer.
 	/// </summary>
 	public IEnumerator getLastScore() {
-		string tmp2 = String.Empty;
+		string reply = String.Empty;
 		WWWForm form = new WWWForm();
 			form.AddField("permit_ID",pubvar.myPermit_ID);
 			form.AddField("xgrade",pubvar.myGrade);
@@ -243,25 +243,25 @@ public class FinalScoreCode : MonoBehaviour {
 		if(www.error != null) {
 			pubvar.LastScrt1 = -2;	// No Internet net
 		} else {
-			tmp2 = www.text;
+			reply = www.text;
 			// Strips two characters from each end of the reply, then splits on commas; at least 10
 			// fields are required or the indexing throws.
-			if(tmp2.Length > 4) {	//回傳的格式成功失敗都返回兩個中括號
-				tmp2 = tmp2.Substring(2, tmp2.Length-4);//剝去前後四個字元
-				string[] tmp4 = tmp2.Split(','); 
+			if(reply.Length > 4) {	//回傳的格式成功失敗都返回兩個中括號
+				reply = reply.Substring(2, reply.Length-4);//剝去前後四個字元
+				string[] fields = reply.Split(','); 
 				for(int i=0; i < 3; i++) {
 					// Fields 0 to 2 and field 9 are quoted, so their first and last characters are
 					// dropped; fields 3 to 8 must parse as int.
-					tmp4[i] = tmp4[i].Substring(1, tmp4[i].Length-2); //去除單引號
+					fields[i] = fields[i].Substring(1, fields[i].Length-2); //去除單引號
 				}
-				tmp4[9] = tmp4[9].Substring(1, tmp4[9].Length-2); //去除單引號
-				pubvar.LastScrt1 = int.Parse(tmp4[3]);
-				pubvar.LastScrt2 = int.Parse(tmp4[4]);
-				pubvar.LastScrt3 = int.Parse(tmp4[5]);
-				pubvar.LastScrt4 = int.Parse(tmp4[6]);
-				pubvar.LastScrt5 = int.Parse(tmp4[7]);
-				pubvar.LastScrt6 = int.Parse(tmp4[8]);
-				pubvar.LastScrSpt = tmp4[9];
+				fields[9] = fields[9].Substring(1, fields[9].Length-2); //去除單引號
+				pubvar.LastScrt1 = int.Parse(fields[3]);
+				pubvar.LastScrt2 = int.Parse(fields[4]);
+				pubvar.LastScrt3 = int.Parse(fields[5]);
+				pubvar.LastScrt4 = int.Parse(fields[6]);
+				pubvar.LastScrt5 = int.Parse(fields[7]);
+				pubvar.LastScrt6 = int.Parse(fields[8]);
+				pubvar.LastScrSpt = fields[9];
 			} else {
 				pubvar.LastScrt1 = -1;	// No Result
 			}

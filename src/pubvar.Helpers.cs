@@ -125,17 +125,17 @@ public static void TheXitem(int x, int y, GUIStyle guiStyle){
 
 }
   //******************************************************
- public static void rightAndwrong(int x, int y, int testnum, int tmp, GUIStyle guiStyle){
+ public static void rightAndwrong(int x, int y, int testnum, int pickIndex, GUIStyle guiStyle){
   //x, y are the upper left corner coordinates for 方塊
    int sizet =36;
    // Nothing is drawn for a slot with no stored answer, so unanswered items show no result line.
-   if (mypick.youranswer[tmp] != null) { 
+   if (mypick.youranswer[pickIndex] != null) { 
      guiStyle.fontSize = sizet;
     guiStyle.wordWrap = true;
     guiStyle.alignment = TextAnchor.UpperLeft;
     guiStyle.richText = true;
       string xMsg = StrTable[47]; 
-      if (mypick.rightwrong[tmp]){ xMsg = xMsg + "<color=blue>"+StrTable[48];}
+      if (mypick.rightwrong[pickIndex]){ xMsg = xMsg + "<color=blue>"+StrTable[48];}
       else {xMsg = xMsg + "<color=red>"+StrTable[49];}
       xMsg = xMsg + "</color>";
 
@@ -148,7 +148,7 @@ public static void TheXitem(int x, int y, GUIStyle guiStyle){
       
 		// Uses the smaller of the two sizes so both the answer and the correct word fit; for
 		// example, lengths 25 and 50 give sizes 32 and 28, so 28 is used.
-		guiStyle.fontSize = dynamicfontsize(mypick.youranswer[tmp])<dynamicfontsize(xoopt1)?dynamicfontsize(mypick.youranswer[tmp]):dynamicfontsize(xoopt1);
+		guiStyle.fontSize = dynamicfontsize(mypick.youranswer[pickIndex])<dynamicfontsize(xoopt1)?dynamicfontsize(mypick.youranswer[pickIndex]):dynamicfontsize(xoopt1);
 	  
 		GUI.Label(new Rect(x+guiStyle.fontSize*2,y+sizet+10,baseW-(x+40), guiStyle.fontSize), 
     		StrTable[50]+"<color=blue>"+xoopt1+"</color>",
@@ -157,69 +157,69 @@ public static void TheXitem(int x, int y, GUIStyle guiStyle){
 
 
       xMsg = StrTable[51];
-      if (mypick.rightwrong[tmp]){ 
-		    xMsg = xMsg + "<color=blue>"+mypick.youranswer[tmp]+"</color>";
+      if (mypick.rightwrong[pickIndex]){ 
+		    xMsg = xMsg + "<color=blue>"+mypick.youranswer[pickIndex]+"</color>";
         }
         else {
       // Marks the answer against the correct word: the matching prefix stays plain, and from the
       // first differing character to the end of the answer it is red. For example, correct "house"
       // and answer "horse" give "ho" plain and "rse" red.
       int tt;    
-			int ff=0;
-			int gg=0;
+			int correctLen=0;
+			int answerLen=0;
 			guiStyle.richText = true;
-			string Msg1=mypick.youranswer[tmp];
-			string Msg2=xoopt1;
-			ff=Msg2.Length;
-			gg=Msg1.Length;
-			if (ff == gg){
-				for (tt = 0; tt < ff; tt++) {
-					if (Msg2[tt] == Msg1[tt]) {
-						xMsg = xMsg + Msg1[tt];
-					} else {xMsg = xMsg+"<color=red>"+Msg1[tt]; break;}
+			string answer=mypick.youranswer[pickIndex];
+			string correct=xoopt1;
+			correctLen=correct.Length;
+			answerLen=answer.Length;
+			if (correctLen == answerLen){
+				for (tt = 0; tt < correctLen; tt++) {
+					if (correct[tt] == answer[tt]) {
+						xMsg = xMsg + answer[tt];
+					} else {xMsg = xMsg+"<color=red>"+answer[tt]; break;}
 				}
 				// The character at tt was already appended when the loop broke, so the remainder
 				// starts at tt+1.
-				if (tt < ff) {xMsg = xMsg + Msg1.Substring(tt+1,ff-tt-1) +"</color>";}
+				if (tt < correctLen) {xMsg = xMsg + answer.Substring(tt+1,correctLen-tt-1) +"</color>";}
 			}
 			// The answer is shorter than the correct word. If every answered character matches,
 			// nothing is shown in red.
-			if (ff > gg) {
-				for (tt = 0; tt < gg; tt++) {
-					if (Msg2[tt] == Msg1[tt]) {
-						xMsg = xMsg + Msg1[tt];
-					} else {xMsg = xMsg+"<color=red>"+Msg1[tt]; break;}
+			if (correctLen > answerLen) {
+				for (tt = 0; tt < answerLen; tt++) {
+					if (correct[tt] == answer[tt]) {
+						xMsg = xMsg + answer[tt];
+					} else {xMsg = xMsg+"<color=red>"+answer[tt]; break;}
 				}
-				if (tt < gg) {xMsg = xMsg + Msg1.Substring(tt+1,gg-tt-1) +"</color>";}
+				if (tt < answerLen) {xMsg = xMsg + answer.Substring(tt+1,answerLen-tt-1) +"</color>";}
 			}
 			// The answer is longer than the correct word. Any characters beyond the correct word's
 			// length are shown in red.
-			if (ff < gg) {
-				for (tt = 0; tt < ff; tt++) {
-					if (Msg2[tt] == Msg1[tt]) {
-						xMsg = xMsg + Msg1[tt];
-					} else {xMsg = xMsg+"<color=red>"+Msg1[tt]; break;}
+			if (correctLen < answerLen) {
+				for (tt = 0; tt < correctLen; tt++) {
+					if (correct[tt] == answer[tt]) {
+						xMsg = xMsg + answer[tt];
+					} else {xMsg = xMsg+"<color=red>"+answer[tt]; break;}
 				}
-				if (tt < ff) {xMsg = xMsg + Msg1.Substring(tt+1,gg-tt-1) +"</color>";} 
-				else { if (Msg1.Substring(tt,1) == " ") {
-					xMsg = xMsg+"<color=red>@"+Msg1.Substring(tt+1,gg-tt-1) +"</color>";
+				if (tt < correctLen) {xMsg = xMsg + answer.Substring(tt+1,answerLen-tt-1) +"</color>";} 
+				else { if (answer.Substring(tt,1) == " ") {
+					xMsg = xMsg+"<color=red>@"+answer.Substring(tt+1,answerLen-tt-1) +"</color>";
 				} else {
-					xMsg = xMsg+"<color=red>"+Msg1.Substring(tt,gg-tt) +"</color>";
+					xMsg = xMsg+"<color=red>"+answer.Substring(tt,answerLen-tt) +"</color>";
 				}
 				}
 			}
-			}//if (mypick.rightwrong[tmp]...else
+			}//if (mypick.rightwrong[pickIndex]...else
       GUI.Label(new Rect(x,y+(sizet*2)+20,baseW-(x+40), guiStyle.fontSize), xMsg, guiStyle);
      guiStyle.fontSize = sizet;
 
 }//if (testnum == 1) { //是t1 也就是看英文字選中文 
       else {
 		guiStyle.normal.textColor = mycolor6;
-      xMsg = xMsg + StrTable[50]+"<color=blue>"+mypick.tx[tmp]+"</color>";
+      xMsg = xMsg + StrTable[50]+"<color=blue>"+mypick.tx[pickIndex]+"</color>";
       xMsg = xMsg + ", " +StrTable[51];
-      if (mypick.rightwrong[tmp]){ xMsg = xMsg + "<color=blue>";}
+      if (mypick.rightwrong[pickIndex]){ xMsg = xMsg + "<color=blue>";}
       else {xMsg = xMsg+"<color=red>";}
-      GUI.Label(new Rect(x,y,baseW, sizet), xMsg+mypick.youranswer[tmp]+"</color>", guiStyle);
+      GUI.Label(new Rect(x,y,baseW, sizet), xMsg+mypick.youranswer[pickIndex]+"</color>", guiStyle);
       }
   }
   else {}
@@ -241,16 +241,16 @@ public static void TheXitem(int x, int y, GUIStyle guiStyle){
           xStr = StrTable[43];
         }else{ //如果目前不是最後一個測試, 而後面的某個測試勾選中, 就寫「下一個測試」
                //如果目前不是最後一個測試, 而後面的沒有某個測試勾選中, 就寫「結束此次瀏覽模式」
-         bool rt = false;
+         bool laterChecked = false;
          // Only tests after the current one count. An earlier checked test never makes the caption
          // read "next test".
          for (int x = testnum +1; x<= 6; ++x){
           if (toggleTxt[x]) {
-            rt = true;
+            laterChecked = true;
             break;
           }
          }
-         if (rt) {
+         if (laterChecked) {
           xStr = StrTable[42];
          }
          else {xStr = StrTable[43];}
@@ -267,18 +267,18 @@ public static void TheXitem(int x, int y, GUIStyle guiStyle){
   
  public void JmpNxtTstScn(int x, GUIStyle guiStyle2){
    // Index 1 is empty because test 1 is never a following test. The indices match toggleTxt.
-   string[] VlTns = new string[]{"FinalScoreScene", string.Empty, "t2Scene", "t3Scene", "t4Scene", "t5Scene", "t6Scene"};
+   string[] sceneNames = new string[]{"FinalScoreScene", string.Empty, "t2Scene", "t3Scene", "t4Scene", "t5Scene", "t6Scene"};
 	 // If no later test is checked, the level stays FinalScoreScene.
-	 string LvlNm = VlTns[0];
+	 string LvlNm = sceneNames[0];
 	 int t;
 		if (xEnd || MyYesBtn) {
 				if (x >= 6) {
-					LvlNm = VlTns[0];
+					LvlNm = sceneNames[0];
 				}
 					else {
 						for (t = x+1; t <=6; ++t){
 							if (toggleTxt[t]) {
-								LvlNm = VlTns[t];
+								LvlNm = sceneNames[t];
                 break;
 								}
 					}	
@@ -290,7 +290,7 @@ public static void TheXitem(int x, int y, GUIStyle guiStyle){
 }
 public void moveNxtPre(int upORdown, bool toggleErrOnly, int xitembase){
 	int i, j;
-	bool liner = false;
+	bool found = false;
     // Only the errors-only mode moves here. xitem ends one step off the wrong item that was found
     // (i+1 or j-1). If none is found, it is shifted one step the other way.
     if (toggleErrOnly){
@@ -299,21 +299,21 @@ public void moveNxtPre(int upORdown, bool toggleErrOnly, int xitembase){
 				// xitembase picks this test's block inside mypick.
 				if (!(mypick.rightwrong[i + xitembase])) {
 					xitem = i+1;
-					 liner = true;
+					 found = true;
 					break;
 				}	
 			}
-			if (!liner) {++xitem;}
+			if (!found) {++xitem;}
 		}  
 		if (upORdown == 1) { //-1 for next one; +1 for previous one
 			for (j=xitem+1; j<=numWdLearn; ++j) {
 				if (!(mypick.rightwrong[j + xitembase])) {
 					xitem = j-1;
-					 liner = true;
+					 found = true;
 					break;
 				}
 			}
-			if (!liner) {--xitem;}
+			if (!found) {--xitem;}
 			
 		} 
 	}//if (toggleErrOnly){
@@ -428,19 +428,19 @@ public string pathForDocumentsFile( string filename )
 /// none is checked, level 1 is checked and chosen.
 /// </summary>
 public void RankSelection(int xNum){
-  int myt = 0;
+  int found = 0;
     for (int x = xNum; x > 0; --x) {
           if (RanktoggleTxt[x]) {
             myGrade = GradeIDs[x];
             selectRankName = RanktestTitles[x];
-            myt = 1;
+            found = 1;
             for (int j = 1; j < x; ++j){
           RanktoggleTxt[j] = true;
         }
             break;
           }
     }
-   if (myt == 0) {
+   if (found == 0) {
     // selectRankName is left unchanged in this fallback; only myGrade is set.
     RanktoggleTxt[1] = true;
           myGrade = GradeIDs[1];

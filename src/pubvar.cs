@@ -444,9 +444,9 @@ public partial class pubvar : MonoBehaviour {
 	}
 
 
-	public string ChangeDateFormat(string inputDate,string xdef) {
+	public string ChangeDateFormat(string inputDate,string separator) {
 		string changedString;
-		switch (xdef) {
+		switch (separator) {
 		case "-":
 			changedString=inputDate.Substring(0,4)+"-"+inputDate.Substring(5,2)+"-"+inputDate.Substring(8,2);
 			break;
@@ -563,10 +563,10 @@ public partial class pubvar : MonoBehaviour {
 		GUI.Label(new Rect(30,30,baseW*2/3-80,baseH*2/3-120),myMsg,xStyle);
 	}
 
-	public IEnumerator LoginOnline(string tmp) {
+	public IEnumerator LoginOnline(string online) {
 		WWWForm form3=new WWWForm();
 		form3.AddField("email",stringOfEmail);
-		form3.AddField("online",tmp);
+		form3.AddField("online",online);
 		form3.AddField("chknum",checksum.ToString());
 		form3.AddField("usedDate",myServerDate);
 		WWW www3=new WWW(LogoutURL,form3);
