@@ -193,10 +193,9 @@ public class FinalScoreCode : MonoBehaviour {
 			WWW www = new WWW(pubvar.SaveScoreURL,form);
 			yield return www;
 			if(String.IsNullOrEmpty(www.error)) {
-				string tmp = www.text;
 				myMsg2 = pubvar.StrTable[67];
 				// Throws if the server reply is empty.
-				if(tmp[0] == '-') {
+				if(www.text[0] == '-') {
 					sendStatus = false;
 					if(pubvar.xmode == 2) {
 						string title = pubvar.myTitle.Replace("\n"," ");

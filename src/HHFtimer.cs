@@ -28,7 +28,6 @@ public class HHFtimer : MonoBehaviour {
 		// than 99 minutes shows three digits.
 		int minutes  = (int)(timenum/  60);
 		int seconds  = (int)(timenum%  60);
-		string tmStr =  minutes.ToString("00") + ":" + seconds.ToString("00");	//只顯示分秒.
-		return tmStr;
+		return minutes.ToString("00") + ":" + seconds.ToString("00");	//只顯示分秒.
 	}
 }

@@ -433,13 +433,11 @@ public partial class pubvar : MonoBehaviour {
 
 	public string CalTimeStr(HHFtimer xTimer,int ttnum) {
 		if (!xEnd) {
-			string xStr=StrTable[1]+xTimer.timeStr(timeRemaining);
-			return xStr;
+			return StrTable[1]+xTimer.timeStr(timeRemaining);
 		} else {
 			int minu=oxs[2,ttnum]/60;
 			int seco=oxs[2,ttnum]%60;
-			string strTime=minu.ToString("00")+":"+seco.ToString("00");
-			return StrTable[2]+strTime;
+			return StrTable[2]+minu.ToString("00")+":"+seco.ToString("00");
 		}
 	}
 

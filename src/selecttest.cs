@@ -111,10 +111,8 @@ void OnGUI (){
 }  //void OnGUI ()
 //-----------------------------------------------------------
 void determineOpts(){
-   char s1; 
   for (int i=1; i<=6; ++i){
-    s1 = mytstopts[i];
-    if (s1 == '0'){ pubvar.toggleTxt[i] = false;}
+    if (mytstopts[i] == '0'){ pubvar.toggleTxt[i] = false;}
     else {pubvar.toggleTxt[i] = true;}
   }
 }
