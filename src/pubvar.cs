@@ -239,8 +239,8 @@ public partial class pubvar : MonoBehaviour {
 	public static int[] myoptions = new int[]{-1,0,0,0,0,-1};
 	public static int[,] oxs = new int[3,7];
 	
-	public static bool[] toggleTxt = new bool[] {(true),(true),(true),(true),(true),(true),(true)};  
-	public static bool[] RanktoggleTxt = new bool[] {(true),(true),(true),(true),(true),(true)}; 
+	public static bool[] toggleTxt = new bool[] {true,true,true,true,true,true,true};  
+	public static bool[] RanktoggleTxt = new bool[] {true,true,true,true,true,true}; 
 
 	public static float timeRemaining=0;
 	public static float[] timeLimit=new float[] {0,1200,600,600,600,600,600};

@@ -76,15 +76,15 @@ void OnGUI (){
   if (pubvar.PKAuth != "p") {
   GUI.Label(new Rect(55, 165, 300, 40),pubvar.StrTable[195] , guiSty4);
   GUI.Label(new Rect(380, 165, 300, 40), pubvar.StrTable[196], guiSty4);
-    pubvar.toggleTxt[1] = GUI.Toggle(new Rect(470, (215), 40, 40), pubvar.toggleTxt[1],pubvar.testTitles[1],testGUIskin.customStyles[0]);
-    pubvar.toggleTxt[2] = GUI.Toggle(new Rect(470,  (278), 40, 40), pubvar.toggleTxt[2],pubvar.testTitles[2],testGUIskin.customStyles[0]);
-    pubvar.toggleTxt[3] = GUI.Toggle(new Rect(470,  (339), 40, 40), pubvar.toggleTxt[3],pubvar.testTitles[3],testGUIskin.customStyles[0]);
-    pubvar.toggleTxt[4] = GUI.Toggle(new Rect(470,  (400), 40, 40), pubvar.toggleTxt[4],pubvar.testTitles[4],testGUIskin.customStyles[0]);
-    pubvar.toggleTxt[5] = GUI.Toggle(new Rect(470,  (462), 40, 40), pubvar.toggleTxt[5],pubvar.testTitles[5],testGUIskin.customStyles[0]);
-    pubvar.toggleTxt[6] = GUI.Toggle(new Rect(470,  (524), 40, 40), pubvar.toggleTxt[6],pubvar.testTitles[6],testGUIskin.customStyles[0]);
-    pubvar.RanktoggleTxt[1] = GUI.Toggle(new Rect(60, (210), 40, 40), pubvar.RanktoggleTxt[1],pubvar.RanktestTitles[1],testGUIskin.customStyles[0]);
-    pubvar.RanktoggleTxt[2] = GUI.Toggle(new Rect(60,  (270), 40, 40), pubvar.RanktoggleTxt[2],pubvar.RanktestTitles[2],testGUIskin.customStyles[0]);
-    pubvar.RanktoggleTxt[3] = GUI.Toggle(new Rect(60,  (330), 40, 40), pubvar.RanktoggleTxt[3],pubvar.RanktestTitles[3],testGUIskin.customStyles[0]);
+    pubvar.toggleTxt[1] = GUI.Toggle(new Rect(470, 215, 40, 40), pubvar.toggleTxt[1],pubvar.testTitles[1],testGUIskin.customStyles[0]);
+    pubvar.toggleTxt[2] = GUI.Toggle(new Rect(470, 278, 40, 40), pubvar.toggleTxt[2],pubvar.testTitles[2],testGUIskin.customStyles[0]);
+    pubvar.toggleTxt[3] = GUI.Toggle(new Rect(470, 339, 40, 40), pubvar.toggleTxt[3],pubvar.testTitles[3],testGUIskin.customStyles[0]);
+    pubvar.toggleTxt[4] = GUI.Toggle(new Rect(470, 400, 40, 40), pubvar.toggleTxt[4],pubvar.testTitles[4],testGUIskin.customStyles[0]);
+    pubvar.toggleTxt[5] = GUI.Toggle(new Rect(470, 462, 40, 40), pubvar.toggleTxt[5],pubvar.testTitles[5],testGUIskin.customStyles[0]);
+    pubvar.toggleTxt[6] = GUI.Toggle(new Rect(470, 524, 40, 40), pubvar.toggleTxt[6],pubvar.testTitles[6],testGUIskin.customStyles[0]);
+    pubvar.RanktoggleTxt[1] = GUI.Toggle(new Rect(60, 210, 40, 40), pubvar.RanktoggleTxt[1],pubvar.RanktestTitles[1],testGUIskin.customStyles[0]);
+    pubvar.RanktoggleTxt[2] = GUI.Toggle(new Rect(60, 270, 40, 40), pubvar.RanktoggleTxt[2],pubvar.RanktestTitles[2],testGUIskin.customStyles[0]);
+    pubvar.RanktoggleTxt[3] = GUI.Toggle(new Rect(60, 330, 40, 40), pubvar.RanktoggleTxt[3],pubvar.RanktestTitles[3],testGUIskin.customStyles[0]);
     // Runs every frame, so checking a higher level also checks all lower ones right away.
     shared.RankSelection(3);
     
